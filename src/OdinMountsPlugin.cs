@@ -14,6 +14,7 @@ using BepInEx;
 using BepInEx.Configuration;
 using BepInEx.Logging;
 using ServerSync;
+using LocationManager;
 using CraftingTable = ItemManager.CraftingTable;
 using MaterialReplacer = PieceManager.MaterialReplacer;
 

@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace OdinMounts.Tests
+{
+	/// <summary>The real plug-in, loaded once for all tests by the example's host part.</summary>
+	public static class Loaded
+	{
+		static Loaded()
+		{
+			GameHost.LoadPlugin();
+		}
+
+		public static OdinMountsPlugin Plugin => GameHost.Plugin;
+
+		/// <summary>What the action writes to the console.</summary>
+		public static string Console(Action action)
+		{
+			TextWriter previous = System.Console.Out;
+			var output = new StringWriter();
+			System.Console.SetOut(output);
+			try
+			{
+				action();
+			}
+			finally
+			{
+				System.Console.SetOut(previous);
+			}
+			return output.ToString();
+		}
+	}
+}
