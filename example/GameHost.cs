@@ -1,12 +1,33 @@
 // The host's part around the plug-in: what BepInEx does to load it, what the missing art would carry,
 // the game's own content and the game waking. The tests reuse it.
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BepInEx;
 using OdinMounts;
 using UnityEngine;
 
 public static class GameHost
 {
+	public static readonly string[] Creatures =
+	{
+		"OM_ElephantWar01", "OM_ElephantWar02", "OM_ElephantWar03", "OM_CreatureFire", "OM_CreatureIce", "OM_CreatureToxic",
+		"OM_UndeadHorse_Toxic", "OM_UndeadHorse_Fire", "OM_UndeadHorse_Ice", "OM_UndeadHorse_Rotten",
+	};
+
+	public static readonly string[] Eggs =
+	{
+		"OM_Egg_ElephantWar01", "OM_Egg_ElephantWar02", "OM_Egg_ElephantWar03", "OM_Egg_CreatureFire", "OM_Egg_CreatureIce",
+		"OM_Egg_CreatureToxic", "OM_Egg_UndeadHorse_Fire", "OM_Egg_UndeadHorse_Ice", "OM_Egg_UndeadHorse_rotten", "OM_Egg_UndeadHorse_Toxic",
+	};
+
+	public static readonly string[] Items = Eggs.Concat(new[] { "OdinMountsFeed", "OM_LifeEssence", "OM_SaddleCreature", "OM_SaddleElephantWar", "OM_SaddleUndeadHorse" }).ToArray();
+
+	public static readonly string[] Trophies = { "TrophyBoar", "TrophyDeer", "TrophyNeck" };
+
+	private static readonly List<GameObject> s_gamePrefabs = new List<GameObject>();
+	private static readonly List<GameObject> s_gameItems = new List<GameObject>();
+
 	public static OdinMountsPlugin Plugin { get; private set; }
 
 	/// <summary>
@@ -23,5 +44,102 @@ public static class GameHost
 		var manager = new GameObject("BepInEx_Manager");
 		Host.Wake(manager);
 		return Plugin = manager.AddComponent<OdinMountsPlugin>();
+	}
+
+	/// <summary>
+	/// What the missing art's prefabs would carry, and the game's own content the plug-in names.
+	/// Runs after loading the plug-in, before the game wakes.
+	/// </summary>
+	public static void BuildContent()
+	{
+		foreach (string name in Creatures)
+		{
+			bool elephant = name.Contains("Elephant");
+			string[] attacks = elephant ? new[] { "OM_Elephant_Attack1", "OM_Elephant_Attack2", "OM_Elephant_Attack3" }
+				: name.StartsWith("OM_Creature") ? new[] { name.Substring(3) + "_Attack1", name.Substring(3) + "_Attack2" }
+				: new[] { 1, 2 }.Select(i => $"OM_atk_undeadhorse{name.Substring(15).ToLower()}_odinmounts{i}").ToArray();
+			GameObject creature = Asset(name);
+			creature.AddComponent<ZNetView>();
+			creature.AddComponent<Humanoid>().m_defaultItems = attacks.Select(attack => WithItemDrop(Asset(attack))).ToArray();
+			creature.AddComponent<MonsterAI>();
+			GameObject saddle = Child(creature, "Saddle");
+			saddle.SetActive(false);
+			creature.AddComponent<Tameable>().m_saddle = saddle.AddComponent<Sadle>();
+			GameObject pack = Child(creature, "Pack");
+			pack.AddComponent<Container>().m_destroyedLootPrefab = Asset(elephant ? "ElephantCrate" : name.StartsWith("OM_Creature") ? "CreatureBags" : "HorseBags");
+			pack.AddComponent<MountContainerDrop>();
+		}
+		foreach (string name in new[] { "ElephantCrate", "CreatureBags", "HorseBags" })
+		{
+			Asset(name).AddComponent<ZNetView>();
+			Asset(name).AddComponent<Container>();
+		}
+		foreach (string name in Items)
+		{
+			GameObject item = Asset(name);
+			item.AddComponent<ZNetView>();
+			WithItemDrop(item);
+		}
+		foreach (string name in Eggs)
+		{
+			OdinMounts_EggGrow egg = Asset(name).AddComponent<OdinMounts_EggGrow>();
+			egg.m_grownPrefab = Asset(Creatures.Single(c => string.Equals(c, "OM_" + name.Substring(7), System.StringComparison.OrdinalIgnoreCase)));
+			egg.m_hatchEffect = new EffectList { m_effectPrefabs = new[] { new EffectList.EffectData { m_prefab = Asset("vfx_spawn_mount_odinmouns") } } };
+		}
+		GameObject collector = Asset("VitalEssenceCollector");
+		collector.AddComponent<ZNetView>();
+		collector.AddComponent<Piece>();
+
+		s_gamePrefabs.Add(Station("piece_workbench", "$piece_workbench"));
+		s_gamePrefabs.Add(Station("forge", "$piece_forge"));
+		GameObject player = new GameObject("Player");
+		player.AddComponent<ZNetView>();
+		player.AddComponent<Player>();
+		s_gamePrefabs.Add(player);
+		foreach (string name in new[] { "Hammer", "Stone", "Coins", "RawMeat", "DeerMeat", "Copper", "Tin", "Coal", "SurtlingCore" }.Concat(Trophies))
+		{
+			GameObject item = WithItemDrop(new GameObject(name));
+			item.GetComponent<ItemDrop>().m_itemData.m_shared.m_name = "$item_" + name.ToLower();
+			s_gameItems.Add(item);
+			s_gamePrefabs.Add(item);
+		}
+		s_gameItems[0].GetComponent<ItemDrop>().m_itemData.m_shared.m_buildPieces = new GameObject("_HammerPieceTable").AddComponent<PieceTable>();
+	}
+
+	/// <summary>The game wakes: its network and clock, the game, its prefab and item registries, the world's spawning.</summary>
+	public static void WakeGame()
+	{
+		Host.Wake(new GameObject("_ZNet").AddComponent<ZNet>().gameObject);
+		Host.Wake(new GameObject("_Game").AddComponent<Game>().gameObject);
+		ZNetScene scene = new GameObject("_ZNetScene").AddComponent<ZNetScene>();
+		scene.m_prefabs.AddRange(s_gamePrefabs);
+		Host.Wake(scene.gameObject);
+		ObjectDB objectDB = new GameObject("_ObjectDB").AddComponent<ObjectDB>();
+		objectDB.m_items.AddRange(s_gameItems);
+		Host.Wake(objectDB.gameObject);
+		Host.Wake(new GameObject("_SpawnSystem").AddComponent<SpawnSystem>().gameObject);
+	}
+
+	/// <summary>A prefab from the plug-in's (placeholder) asset bundle, as the plug-in loaded it.</summary>
+	public static GameObject Asset(string name) => AssetBundle.GetAllLoadedAssetBundles().Single().LoadAsset<GameObject>(name);
+
+	private static GameObject WithItemDrop(GameObject gameObject)
+	{
+		gameObject.AddComponent<ItemDrop>();
+		return gameObject;
+	}
+
+	private static GameObject Child(GameObject parent, string name)
+	{
+		var child = new GameObject(name);
+		child.transform.SetParent(parent.transform);
+		return child;
+	}
+
+	private static GameObject Station(string name, string stationName)
+	{
+		var station = new GameObject(name);
+		station.AddComponent<CraftingStation>().m_name = stationName;
+		return station;
 	}
 }

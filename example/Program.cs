@@ -13,3 +13,33 @@ Console.WriteLine("== Log filter");
 Debug.Log("PlatformUserID: 76561198000000000 (dropped)");
 Debug.Log("An ordinary message passes.");
 Debug.Log(null);
+
+Console.WriteLine("== Registration: the art, the game's content, the game wakes");
+GameHost.BuildContent();
+GameHost.WakeGame();
+Console.WriteLine($"Prefabs in ZNetScene: {ZNetScene.instance.m_prefabs.Count}; items in ObjectDB: {ObjectDB.instance.m_items.Count}");
+Console.WriteLine($"OM_Egg_ElephantWar01 recipe: {Recipe("OM_Egg_ElephantWar01")}");
+Console.WriteLine($"OdinMountsFeed recipe: {Recipe("OdinMountsFeed")}");
+ItemDrop egg = ObjectDB.instance.GetItemPrefab("OM_Egg_ElephantWar01").GetComponent<ItemDrop>();
+Humanoid elephant = ZNetScene.instance.GetPrefab("OM_ElephantWar01").GetComponent<Humanoid>();
+foreach (string language in new[] { "English", "Portuguese_Brazilian" })
+{
+	Localization.instance.SetLanguage(language);
+	Console.WriteLine($"{language}: egg \"{egg.GetHoverName()}\", creature \"{Localization.instance.Localize(elephant.m_name)}\"");
+}
+Localization.instance.SetLanguage("English");
+Console.WriteLine($"OM_ElephantWar01: health {elephant.m_health}, tameable {elephant.GetComponent<Tameable>() != null}, "
+	+ $"eats {string.Join(", ", elephant.GetComponent<MonsterAI>().m_consumeItems.Select(i => i.name))}, "
+	+ $"in the spawn lists {((SpawnSystem)UnityEngine.Object.FindObjectOfType(typeof(SpawnSystem))).m_spawnLists.Sum(l => l.m_spawners.Count)} times");
+Piece collector = ZNetScene.instance.GetPrefab("VitalEssenceCollector").GetComponent<Piece>();
+Console.WriteLine($"{Localization.instance.Localize(collector.m_name)}: {collector.m_category} at {collector.m_craftingStation.m_name}, costs "
+	+ string.Join(", ", collector.m_resources.Select(r => $"{r.m_resItem.name} {r.m_amount}{(r.m_recover ? " (recovered)" : "")}"))
+	+ $", in the hammer's menu: {ObjectDB.instance.GetItemPrefab("Hammer").GetComponent<ItemDrop>().m_itemData.m_shared.m_buildPieces.m_pieces.Contains(collector.gameObject)}");
+
+static string Recipe(string item)
+{
+	Recipe recipe = ObjectDB.instance.m_recipes.Single(r => r.m_item.name == item);
+	return $"{recipe.m_craftingStation.m_name} level {recipe.m_minStationLevel}: "
+		+ string.Join(", ", recipe.m_resources.Select(r => $"{r.m_resItem.name} {r.m_amount} (+{r.m_amountPerLevel}/level)"))
+		+ $", makes {recipe.m_amount}";
+}

@@ -6,12 +6,17 @@ using Xunit;
 
 namespace OdinMounts.Tests
 {
-	/// <summary>The real plug-in, loaded once for all tests by the example's host part.</summary>
+	/// <summary>
+	/// The real plug-in, loaded once for all tests by the example's host part, with the art, the
+	/// game's content and the game awake.
+	/// </summary>
 	public static class Loaded
 	{
 		static Loaded()
 		{
 			GameHost.LoadPlugin();
+			GameHost.BuildContent();
+			GameHost.WakeGame();
 		}
 
 		public static OdinMountsPlugin Plugin => GameHost.Plugin;

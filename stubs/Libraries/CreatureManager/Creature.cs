@@ -1,8 +1,12 @@
 // Replacement for the CreatureManager source library (not served by a registry), written from
 // OdinMounts' calls: a creature from the asset bundle with its name, its settings and where and when
-// it may spawn. Its Range is the plug-in's own LocationManager.Range.
+// it may spawn. Its Range is the plug-in's own LocationManager.Range. When the game's ZNetScene wakes,
+// each creature prefab gets its name, health, taming and food; one whose spawning is enabled joins the
+// spawn list that is added to the world's spawn systems.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using HarmonyLib;
 using ItemManager;
 using LocationManager;
 using UnityEngine;
@@ -45,6 +49,7 @@ namespace CreatureManager
 	public class Creature
 	{
 		private static readonly List<Creature> registeredCreatures = new();
+		private static SpawnSystemList spawnList;
 
 		public readonly GameObject Prefab;
 		private readonly LocalizeKey localize;
@@ -63,10 +68,17 @@ namespace CreatureManager
 		private int maximum = 1;
 		private bool canSpawn = true;
 		private bool canHaveStars = true;
-		private bool attackImmediately;
+		private bool canHaveMoreStars;
 		private bool canBeTamed;
 		private float health;
 		private float regenAllHpTime;
+
+		static Creature()
+		{
+			var harmony = new Harmony(typeof(Creature).FullName);
+			harmony.Patch(AccessTools.DeclaredMethod(typeof(ZNetScene), "Awake"), postfix: new HarmonyMethod(typeof(Creature), nameof(RegisterAll)));
+			harmony.Patch(AccessTools.DeclaredMethod(typeof(SpawnSystem), "Awake"), postfix: new HarmonyMethod(typeof(Creature), nameof(AddSpawnList)));
+		}
 
 		public Creature(string GUID, string name, string folderName)
 		{
@@ -95,16 +107,77 @@ namespace CreatureManager
 		public Creature ConfigureHealth(float value) => Configure(() => health = value);
 		public Creature ConfigureRegenAllHpTime(float value) => Configure(() => regenAllHpTime = value);
 
-		public Creature EnableStars(bool stars, bool attackAtOnce) => Configure(() =>
+		public Creature EnableStars(bool stars, bool moreStars) => Configure(() =>
 		{
 			canHaveStars = stars;
-			attackImmediately = attackAtOnce;
+			canHaveMoreStars = moreStars;
 		});
 
 		private Creature Configure(Action set)
 		{
 			set();
 			return this;
+		}
+	
+		private static void RegisterAll(ZNetScene __instance)
+		{
+			spawnList ??= new GameObject("CreatureManager spawns").AddComponent<SpawnSystemList>();
+			spawnList.m_spawners.Clear();
+			foreach (Creature creature in registeredCreatures)
+			{
+				creature.Register(__instance);
+			}
+		}
+
+		private static void AddSpawnList(SpawnSystem __instance)
+		{
+			if (spawnList != null && !__instance.m_spawnLists.Contains(spawnList))
+			{
+				__instance.m_spawnLists.Add(spawnList);
+			}
+		}
+
+		private void Register(ZNetScene scene)
+		{
+			Character character = Prefab.GetComponent<Character>();
+			character.m_name = "$" + localize.Key;
+			if (health > 0f)
+			{
+				character.m_health = health;
+			}
+			if (canBeTamed && Prefab.GetComponent<Tameable>() == null)
+			{
+				Prefab.AddComponent<Tameable>();
+			}
+			Prefab.GetComponent<MonsterAI>().m_consumeItems = foodItems.Split(',')
+				.Select(food => scene.GetPrefab(food.Trim())?.GetComponent<ItemDrop>())
+				.Where(food => food != null).ToList();
+			if (!canSpawn)
+			{
+				return;
+			}
+			spawnList.m_spawners.Add(new SpawnSystem.SpawnData
+			{
+				m_name = Prefab.name,
+				m_prefab = Prefab,
+				m_biome = biome,
+				m_biomeArea = (Heightmap.BiomeArea)spawnArea,
+				m_maxSpawned = maximum,
+				m_spawnInterval = spawnInterval,
+				m_spawnChance = spawnChance,
+				m_groupSizeMin = (int)groupSize.min,
+				m_groupSizeMax = (int)groupSize.max,
+				m_minAltitude = requiredAltitude.min,
+				m_maxAltitude = requiredAltitude.max,
+				m_minOceanDepth = requiredOceanDepth.min,
+				m_maxOceanDepth = requiredOceanDepth.max,
+				m_spawnAtDay = spawnTime != SpawnTime.Night,
+				m_spawnAtNight = spawnTime != SpawnTime.Day,
+				m_inForest = forestSpawn != Forest.No,
+				m_outsideForest = forestSpawn != Forest.Yes,
+				m_requiredGlobalKey = requiredGlobalKey == GlobalKey.None ? "" : requiredGlobalKey.ToString(),
+				m_requiredEnvironments = Enum.GetValues(typeof(Weather)).Cast<Weather>().Where(w => requiredWeather.HasFlag(w)).Select(w => w.ToString()).ToList(),
+			});
 		}
 	}
 }

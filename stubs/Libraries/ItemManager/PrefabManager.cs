@@ -1,7 +1,9 @@
 // Replacement for the prefab part of the ItemManager source library (not served by a registry), written
 // from OdinMounts' calls; the PieceManager and CreatureManager replacements load through it too. It
-// loads prefabs from the plug-in's embedded asset bundles.
+// loads prefabs from the plug-in's embedded asset bundles and adds them to the game's ZNetScene when it
+// wakes, so they can be spawned by name.
 using System.Collections.Generic;
+using HarmonyLib;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -12,6 +14,9 @@ namespace ItemManager
 	{
 		private static readonly Dictionary<string, AssetBundle> bundles = new();
 		private static readonly List<GameObject> prefabs = new();
+
+		static PrefabManager() => new Harmony(typeof(PrefabManager).FullName).Patch(
+			AccessTools.DeclaredMethod(typeof(ZNetScene), "Awake"), prefix: new HarmonyMethod(typeof(PrefabManager), nameof(AddPrefabs)));
 
 		public static GameObject RegisterPrefab(string assetBundleFileName, string prefabName, string folderName = "assets")
 		{
@@ -28,6 +33,11 @@ namespace ItemManager
 				prefabs.Add(prefab);
 			}
 			return prefab;
+		}
+
+		private static void AddPrefabs(ZNetScene __instance)
+		{
+			__instance.m_prefabs.AddRange(prefabs.Where(prefab => !__instance.m_prefabs.Contains(prefab)));
 		}
 	}
 }

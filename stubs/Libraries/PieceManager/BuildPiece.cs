@@ -1,6 +1,10 @@
 // Replacement for the PieceManager source library (not served by a registry), written from OdinMounts'
-// calls: a build piece from the asset bundle, with its names, station, category and costs.
+// calls: a build piece from the asset bundle, with its names, station, category and costs. When the
+// game's ObjectDB wakes, the piece gets them and joins the hammer's build menu.
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using HarmonyLib;
 using ItemManager;
 using UnityEngine;
 
@@ -27,12 +31,45 @@ namespace PieceManager
 		public readonly Setting<BuildPieceCategory> Category = new();
 		public readonly RequiredItemList RequiredItems = new();
 
+		private static readonly Dictionary<CraftingTable, string> stationPrefabs = new() { [CraftingTable.Forge] = "forge" };
+
+		static BuildPiece() => new Harmony(typeof(BuildPiece).FullName).Patch(
+			AccessTools.DeclaredMethod(typeof(ObjectDB), "Awake"), postfix: new HarmonyMethod(typeof(BuildPiece), nameof(RegisterAll)));
+
 		public BuildPiece(string assetBundleFileName, string prefabName)
 		{
 			Prefab = PrefabManager.RegisterPrefab(assetBundleFileName, prefabName);
 			Name = new LocalizeKey("piece_" + prefabName);
 			Description = new LocalizeKey("piece_" + prefabName + "_description");
 			registeredPieces.Add(this);
+		}
+
+		private static void RegisterAll(ObjectDB __instance)
+		{
+			foreach (BuildPiece piece in registeredPieces)
+			{
+				piece.Register(__instance);
+			}
+		}
+
+		private void Register(ObjectDB objectDB)
+		{
+			Piece piece = Prefab.GetComponent<Piece>();
+			piece.m_name = "$" + Name.Key;
+			piece.m_description = "$" + Description.Key;
+			piece.m_category = (Piece.PieceCategory)Enum.Parse(typeof(Piece.PieceCategory), Category.Value.ToString());
+			piece.m_craftingStation = ZNetScene.instance.GetPrefab(stationPrefabs[Crafting.Value])?.GetComponent<CraftingStation>();
+			piece.m_resources = RequiredItems.Requirements.Select(r => new Piece.Requirement
+			{
+				m_resItem = objectDB.GetItemPrefab(r.itemName)?.GetComponent<ItemDrop>(),
+				m_amount = r.amount,
+				m_recover = r.recover,
+			}).ToArray();
+			List<GameObject> hammerPieces = objectDB.GetItemPrefab("Hammer").GetComponent<ItemDrop>().m_itemData.m_shared.m_buildPieces.m_pieces;
+			if (!hammerPieces.Contains(Prefab))
+			{
+				hammerPieces.Add(Prefab);
+			}
 		}
 	}
 
