@@ -30,6 +30,8 @@ public static class GameHost
 
 	public static OdinMountsPlugin Plugin { get; private set; }
 
+	public static string ConfigFile => Path.Combine(Paths.ConfigPath, "quaririx.OdinMounts.cfg");
+
 	/// <summary>
 	/// BepInEx's part: a fresh config folder under the working folder, a manager object given the
 	/// plug-in, whose Awake runs as it is added.
@@ -141,5 +143,25 @@ public static class GameHost
 		var station = new GameObject(name);
 		station.AddComponent<CraftingStation>().m_name = stationName;
 		return station;
+	}
+
+	/// <summary>The player edits one value in the plug-in's config file.</summary>
+	public static void EditConfig(string section, string key, string value)
+	{
+		List<string> lines = File.ReadAllLines(ConfigFile).ToList();
+		int entry = lines.FindIndex(lines.IndexOf($"[{section}]"), line => line.StartsWith(key + " ="));
+		lines[entry] = $"{key} = {value}";
+		File.WriteAllLines(ConfigFile, lines);
+	}
+
+	/// <summary>Lets time pass, in real time too so the file watcher's events arrive, until the condition holds (five seconds at most).</summary>
+	public static bool WaitFor(System.Func<bool> condition)
+	{
+		for (int i = 0; i < 200 && !condition(); i++)
+		{
+			System.Threading.Thread.Sleep(25);
+			Host.Advance(0f);
+		}
+		return condition();
 	}
 }

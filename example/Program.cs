@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using HarmonyLib;
 using UnityEngine;
@@ -35,6 +36,18 @@ Piece collector = ZNetScene.instance.GetPrefab("VitalEssenceCollector").GetCompo
 Console.WriteLine($"{Localization.instance.Localize(collector.m_name)}: {collector.m_category} at {collector.m_craftingStation.m_name}, costs "
 	+ string.Join(", ", collector.m_resources.Select(r => $"{r.m_resItem.name} {r.m_amount}{(r.m_recover ? " (recovered)" : "")}"))
 	+ $", in the hammer's menu: {ObjectDB.instance.GetItemPrefab("Hammer").GetComponent<ItemDrop>().m_itemData.m_shared.m_buildPieces.m_pieces.Contains(collector.gameObject)}");
+
+Console.WriteLine("== Config: saved, an egg's costs edited on disk, the watcher reloads them");
+GameHost.Plugin.Config.Save();
+Console.WriteLine($"{GameHost.ConfigFile}: {File.ReadLines(GameHost.ConfigFile).Count(line => line.Contains(" = "))} entries, "
+	+ File.ReadLines(GameHost.ConfigFile).First(line => line.StartsWith("Force Server Config")));
+GameHost.EditConfig("OM_Egg_CreatureFire", "Crafting Costs", "Stone:1:0,Coins:25:0");
+GameHost.WaitFor(() => Recipe("OM_Egg_CreatureFire").Contains("Coins 25"));
+Console.WriteLine($"OM_Egg_CreatureFire recipe now: {Recipe("OM_Egg_CreatureFire")}");
+
+Console.WriteLine("== Quit: the plug-in's OnDestroy saves its config");
+UnityEngine.Object.Destroy(GameHost.Plugin.gameObject);
+Console.WriteLine(string.Join(" | ", File.ReadLines(GameHost.ConfigFile).Take(4).Where(line => line.Length > 0)));
 
 static string Recipe(string item)
 {

@@ -68,6 +68,9 @@ namespace OdinMounts
 
         private static ConfigEntry<bool>? _serverConfigLocked;
 
+        // Held so the runtime does not collect the watcher, which would end the reloads.
+        private FileSystemWatcher? _watcher;
+
         public void Awake()
         {
             HarmonyLibs.HarmonyCore.Instance.Init(ModName);
@@ -1055,7 +1058,7 @@ namespace OdinMounts
 
         private void SetupWatcher()
         {
-            FileSystemWatcher watcher = new FileSystemWatcher(BepInEx.Paths.ConfigPath, ConfigFileName);
+            FileSystemWatcher watcher = _watcher = new FileSystemWatcher(BepInEx.Paths.ConfigPath, ConfigFileName);
             watcher.Changed += ReadConfigValues;
             watcher.Created += ReadConfigValues;
             watcher.Renamed += ReadConfigValues;

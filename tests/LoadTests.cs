@@ -37,7 +37,7 @@ namespace OdinMounts.Tests
 		{
 			_ = Loaded.Plugin;
 
-			string output = Loaded.Console(() =>
+			string output = Loaded.Console(_ =>
 			{
 				Debug.Log("user PlatformUserID 12345");
 				Debug.Log("kept");

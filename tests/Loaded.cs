@@ -21,15 +21,15 @@ namespace OdinMounts.Tests
 
 		public static OdinMountsPlugin Plugin => GameHost.Plugin;
 
-		/// <summary>What the action writes to the console.</summary>
-		public static string Console(Action action)
+		/// <summary>What the action writes to the console; the action may read what is written so far.</summary>
+		public static string Console(Action<Func<string>> action)
 		{
 			TextWriter previous = System.Console.Out;
 			var output = new StringWriter();
 			System.Console.SetOut(output);
 			try
 			{
-				action();
+				action(output.ToString);
 			}
 			finally
 			{

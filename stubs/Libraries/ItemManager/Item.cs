@@ -1,8 +1,13 @@
 // Replacement for the ItemManager source library (not served by a registry), written from OdinMounts'
 // calls: an item from the asset bundle, with its names, its recipe and whether its recipe is in the
-// config. When the game's ObjectDB wakes, the items, their names and their recipes go into it.
+// config. When the game's ObjectDB wakes, the items, their names and their recipes go into it; an
+// item not marked Configurability.Disabled has its recipe's station, level and costs bound in the
+// plug-in's config, and its recipe follows them.
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using BepInEx;
+using BepInEx.Configuration;
 using HarmonyLib;
 using UnityEngine;
 
@@ -30,6 +35,11 @@ namespace ItemManager
 		public readonly RequiredResourceList RequiredItems = new();
 		public int CraftAmount = 1;
 		public Configurability Configurable = Configurability.Full;
+
+		private Recipe recipe;
+		private ConfigEntry<CraftingTable> stationConfig;
+		private ConfigEntry<int> levelConfig;
+		private ConfigEntry<string> costsConfig;
 
 		private static readonly Dictionary<CraftingTable, string> stationPrefabs = new() { [CraftingTable.Workbench] = "piece_workbench" };
 
@@ -63,20 +73,35 @@ namespace ItemManager
 			{
 				return;
 			}
-			objectDB.m_recipes.Add(new Recipe
+			objectDB.m_recipes.Add(recipe = new Recipe { name = "Recipe_" + Prefab.name, m_item = itemDrop, m_amount = CraftAmount });
+			if (Configurable != Configurability.Disabled && stationConfig == null)
 			{
-				name = "Recipe_" + Prefab.name,
-				m_item = itemDrop,
-				m_amount = CraftAmount,
-				m_craftingStation = ZNetScene.instance.GetPrefab(stationPrefabs[table])?.GetComponent<CraftingStation>(),
-				m_minStationLevel = Crafting.Level,
-				m_resources = RequiredItems.Requirements.Select(r => new Piece.Requirement
-				{
-					m_resItem = objectDB.GetItemPrefab(r.itemName)?.GetComponent<ItemDrop>(),
-					m_amount = r.amount,
-					m_amountPerLevel = r.amountPerLevel,
-				}).ToArray(),
-			});
+				Type pluginType = typeof(Item).Assembly.GetTypes().Single(type => type.IsSubclassOf(typeof(BaseUnityPlugin)));
+				ConfigFile config = ((BaseUnityPlugin)UnityEngine.Object.FindObjectOfType(pluginType)).Config;
+				string costs = string.Join(",", RequiredItems.Requirements.Select(r => $"{r.itemName}:{r.amount}:{r.amountPerLevel}"));
+				stationConfig = config.Bind(Prefab.name, "Crafting Station", table, new ConfigDescription($"Crafting station where {Prefab.name} is available."));
+				levelConfig = config.Bind(Prefab.name, "Crafting Station Level", Crafting.Level, new ConfigDescription("Required level of the crafting station."));
+				costsConfig = config.Bind(Prefab.name, "Crafting Costs", costs, new ConfigDescription("Item:amount:amount per level, comma separated."));
+				stationConfig.SettingChanged += (_, _) => UpdateRecipe();
+				levelConfig.SettingChanged += (_, _) => UpdateRecipe();
+				costsConfig.SettingChanged += (_, _) => UpdateRecipe();
+			}
+			UpdateRecipe();
+		}
+
+		private void UpdateRecipe()
+		{
+			IEnumerable<(string itemName, int amount, int amountPerLevel)> requirements = costsConfig == null ? RequiredItems.Requirements
+				: costsConfig.Value.Split(',').Where(cost => cost.Trim().Length > 0).Select(cost => cost.Split(':'))
+					.Select(cost => (cost[0].Trim(), int.Parse(cost[1]), cost.Length > 2 ? int.Parse(cost[2]) : 0));
+			recipe.m_craftingStation = ZNetScene.instance.GetPrefab(stationPrefabs[stationConfig?.Value ?? Crafting.Table.Value])?.GetComponent<CraftingStation>();
+			recipe.m_minStationLevel = levelConfig?.Value ?? Crafting.Level;
+			recipe.m_resources = requirements.Select(r => new Piece.Requirement
+			{
+				m_resItem = ObjectDB.instance.GetItemPrefab(r.itemName)?.GetComponent<ItemDrop>(),
+				m_amount = r.amount,
+				m_amountPerLevel = r.amountPerLevel,
+			}).ToArray();
 		}
 	}
 
