@@ -164,4 +164,23 @@ public static class GameHost
 		}
 		return condition();
 	}
+
+	/// <summary>
+	/// Another machine connecting: it announces this plug-in at a version (none if null) needing that
+	/// version, and, from a server, its Force Server Config value.
+	/// </summary>
+	public static ZNetPeer Peer(string version, string forceServerConfig = null)
+	{
+		var peer = new ZNetPeer();
+		if (version != null)
+		{
+			var mod = new ZNetPeer.ModInfo { m_version = version, m_minimumRequiredVersion = version };
+			if (forceServerConfig != null)
+			{
+				mod.m_configValues["General.Force Server Config"] = forceServerConfig;
+			}
+			peer.m_mods["quaririx.OdinMounts"] = mod;
+		}
+		return peer;
+	}
 }

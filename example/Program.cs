@@ -45,6 +45,19 @@ GameHost.EditConfig("OM_Egg_CreatureFire", "Crafting Costs", "Stone:1:0,Coins:25
 GameHost.WaitFor(() => Recipe("OM_Egg_CreatureFire").Contains("Coins 25"));
 Console.WriteLine($"OM_Egg_CreatureFire recipe now: {Recipe("OM_Egg_CreatureFire")}");
 
+Console.WriteLine("== Server sync: this client joins servers");
+BepInEx.Configuration.ConfigEntry<bool> forceServerConfig = GameHost.Plugin.Config.Bind("General", "Force Server Config", false);
+forceServerConfig.Value = false;
+foreach (ZNetPeer server in new[] { GameHost.Peer("0.1.2", "true"), GameHost.Peer("0.1.3", "true") })
+{
+	ZNet.instance.OnNewConnection(server);
+	Console.WriteLine($"Server at {server.m_mods["quaririx.OdinMounts"].m_version}, lock on: "
+		+ (ZNet.instance.GetPeers().Contains(server) ? $"joined; own Force Server Config false, now {forceServerConfig.Value}" : $"refused: {server.m_refusal}"));
+	ZNet.instance.Disconnect(server);
+}
+Console.WriteLine($"Left: Force Server Config back to {forceServerConfig.Value}");
+forceServerConfig.Value = true;
+
 Console.WriteLine("== Quit: the plug-in's OnDestroy saves its config");
 UnityEngine.Object.Destroy(GameHost.Plugin.gameObject);
 Console.WriteLine(string.Join(" | ", File.ReadLines(GameHost.ConfigFile).Take(4).Where(line => line.Length > 0)));

@@ -11,6 +11,7 @@ namespace OdinMounts.Tests
 		public void AnEggsCostsEditedOnDiskReachItsRecipe()
 		{
 			// The watcher must outlive a collection.
+			_ = Loaded.Plugin;
 			Host.Advance(0f);
 			GC.Collect();
 			GC.WaitForPendingFinalizers();
