@@ -86,6 +86,8 @@ public static class GameHost
 		{
 			OdinMounts_EggGrow egg = Asset(name).AddComponent<OdinMounts_EggGrow>();
 			egg.m_grownPrefab = Asset(Creatures.Single(c => string.Equals(c, "OM_" + name.Substring(7), System.StringComparison.OrdinalIgnoreCase)));
+			egg.m_growingObject = Child(egg.gameObject, "Growing");
+			egg.m_notGrowingObject = Child(egg.gameObject, "NotGrowing");
 			egg.m_hatchEffect = new EffectList { m_effectPrefabs = new[] { new EffectList.EffectData { m_prefab = Asset("vfx_spawn_mount_odinmouns") } } };
 		}
 		GameObject collector = Asset("VitalEssenceCollector");
@@ -182,5 +184,30 @@ public static class GameHost
 			peer.m_mods["quaririx.OdinMounts"] = mod;
 		}
 		return peer;
+	}
+
+	public static Player SpawnPlayer(long id, string name, Vector3 position)
+	{
+		Player player = Object.Instantiate(ZNetScene.instance.GetPrefab("Player"), position, Quaternion.identity).GetComponent<Player>();
+		player.SetPlayerID(id, name);
+		return player;
+	}
+
+	/// <summary>This machine plays as the player: the game's local player and its profile.</summary>
+	public static void PlayAs(Player player)
+	{
+		Player.m_localPlayer = player;
+		Game.instance.m_playerProfile = new PlayerProfile { m_playerID = player.GetPlayerID() };
+	}
+
+	/// <summary>The game's crafting and dropping: the item, made by the crafter at a quality, lies on the ground beside them.</summary>
+	public static ItemDrop DropCrafted(Player crafter, string item, int quality, int stack = 1)
+	{
+		ItemDrop drop = Object.Instantiate(ZNetScene.instance.GetPrefab(item), crafter.transform.position + new Vector3(0f, 0f, 2f), Quaternion.identity).GetComponent<ItemDrop>();
+		drop.m_itemData.m_crafterID = crafter.GetPlayerID();
+		drop.m_itemData.m_crafterName = crafter.GetPlayerName();
+		drop.m_itemData.m_quality = quality;
+		drop.m_itemData.m_stack = stack;
+		return drop;
 	}
 }

@@ -31,7 +31,7 @@ foreach (string language in new[] { "English", "Portuguese_Brazilian" })
 Localization.instance.SetLanguage("English");
 Console.WriteLine($"OM_ElephantWar01: health {elephant.m_health}, tameable {elephant.GetComponent<Tameable>() != null}, "
 	+ $"eats {string.Join(", ", elephant.GetComponent<MonsterAI>().m_consumeItems.Select(i => i.name))}, "
-	+ $"in the spawn lists {((SpawnSystem)UnityEngine.Object.FindObjectOfType(typeof(SpawnSystem))).m_spawnLists.Sum(l => l.m_spawners.Count)} times");
+	+ $"in the spawn lists {UnityEngine.Object.FindObjectsOfType<SpawnSystem>().Single().m_spawnLists.Sum(l => l.m_spawners.Count)} times");
 Piece collector = ZNetScene.instance.GetPrefab("VitalEssenceCollector").GetComponent<Piece>();
 Console.WriteLine($"{Localization.instance.Localize(collector.m_name)}: {collector.m_category} at {collector.m_craftingStation.m_name}, costs "
 	+ string.Join(", ", collector.m_resources.Select(r => $"{r.m_resItem.name} {r.m_amount}{(r.m_recover ? " (recovered)" : "")}"))
@@ -57,6 +57,21 @@ foreach (ZNetPeer server in new[] { GameHost.Peer("0.1.2", "true"), GameHost.Pee
 }
 Console.WriteLine($"Left: Force Server Config back to {forceServerConfig.Value}");
 forceServerConfig.Value = true;
+
+Console.WriteLine("== Egg: Ragnar crafts a quality 2 war elephant egg and drops it");
+Player ragnar = GameHost.SpawnPlayer(1001, "Ragnar", new Vector3(10f, 0f, 10f));
+Player bjorn = GameHost.SpawnPlayer(2002, "Bjorn", new Vector3(14f, 0f, 10f));
+GameHost.PlayAs(ragnar);
+ItemDrop droppedEgg = GameHost.DropCrafted(ragnar, "OM_Egg_ElephantWar01", 2);
+Console.WriteLine($"Hover: \"{droppedEgg.GetComponent<OdinMounts.OdinMounts_EggGrow>().GetHoverText()}\"");
+Host.Advance(2.5f);
+Console.WriteLine($"Growing: {droppedEgg.GetComponent<OdinMounts.OdinMounts_EggGrow>().m_growingObject.activeSelf}, growStart {droppedEgg.GetComponent<ZNetView>().GetZDO().GetFloat("growStart"):0.00}");
+Host.Advance(5f);
+Humanoid warElephant = GameObject.Find("OM_ElephantWar01(Clone)").GetComponent<Humanoid>();
+ZDO elephantZdo = warElephant.GetComponent<ZNetView>().GetZDO();
+Console.WriteLine($"Hatched {warElephant.name} at {warElephant.transform.position}: tamed {warElephant.IsTamed()}, level {warElephant.m_level}, "
+	+ $"owner {elephantZdo.GetString("mountOwnerName")} ({elephantZdo.GetLong("mountOwnerID")}), follows {warElephant.GetComponent<MonsterAI>().GetFollowTarget()?.name} "
+	+ $"({elephantZdo.GetString(ZDOVars.s_follow)}); egg gone {!droppedEgg.GetComponent<ZNetView>().IsValid()}, effect {GameObject.Find("vfx_spawn_mount_odinmouns(Clone)") != null}");
 
 Console.WriteLine("== Quit: the plug-in's OnDestroy saves its config");
 UnityEngine.Object.Destroy(GameHost.Plugin.gameObject);

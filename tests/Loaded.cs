@@ -21,6 +21,15 @@ namespace OdinMounts.Tests
 
 		public static OdinMountsPlugin Plugin => GameHost.Plugin;
 
+		/// <summary>A new player, whom this machine plays as.</summary>
+		public static Player LocalPlayer(long id = 1001L, string name = "Ragnar")
+		{
+			_ = Plugin;
+			Player player = GameHost.SpawnPlayer(id, name, UnityEngine.Vector3.zero);
+			GameHost.PlayAs(player);
+			return player;
+		}
+
 		/// <summary>What the action writes to the console; the action may read what is written so far.</summary>
 		public static string Console(Action<Func<string>> action)
 		{

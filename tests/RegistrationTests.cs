@@ -27,7 +27,7 @@ namespace OdinMounts.Tests
 			Assert.Equal(2500f, elephant.m_health);
 			Assert.NotNull(elephant.GetComponent<Tameable>());
 			Assert.Equal("OdinMountsFeed", Assert.Single(elephant.GetComponent<MonsterAI>().m_consumeItems).name);
-			SpawnSystem spawning = (SpawnSystem)UnityEngine.Object.FindObjectOfType(typeof(SpawnSystem));
+			SpawnSystem spawning = UnityEngine.Object.FindObjectsOfType<SpawnSystem>().Single();
 			Assert.Empty(Assert.Single(spawning.m_spawnLists).m_spawners);
 
 			Piece collector = ZNetScene.instance.GetPrefab("VitalEssenceCollector").GetComponent<Piece>();

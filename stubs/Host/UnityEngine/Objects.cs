@@ -52,8 +52,8 @@ namespace UnityEngine
 			}
 		}
 
-		public static Object FindObjectOfType(Type type)
-			=> Host.LiveObjects().SelectMany(go => go.m_components).FirstOrDefault(type.IsInstanceOfType);
+		public static T[] FindObjectsOfType<T>() where T : Object
+			=> Host.LiveObjects().SelectMany(go => go.m_components).OfType<T>().ToArray();
 
 		private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
 		{
@@ -128,6 +128,8 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 		public bool activeSelf { get; private set; } = true;
+
+		public static GameObject Find(string name) => Host.LiveObjects().LastOrDefault(go => go.name == name && go.activeSelf);
 
 		public void SetActive(bool value) => activeSelf = value;
 

@@ -3,7 +3,6 @@
 // config. When the game's ObjectDB wakes, the items, their names and their recipes go into it; an
 // item not marked Configurability.Disabled has its recipe's station, level and costs bound in the
 // plug-in's config, and its recipe follows them.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using BepInEx;
@@ -76,8 +75,7 @@ namespace ItemManager
 			objectDB.m_recipes.Add(recipe = new Recipe { name = "Recipe_" + Prefab.name, m_item = itemDrop, m_amount = CraftAmount });
 			if (Configurable != Configurability.Disabled && stationConfig == null)
 			{
-				Type pluginType = typeof(Item).Assembly.GetTypes().Single(type => type.IsSubclassOf(typeof(BaseUnityPlugin)));
-				ConfigFile config = ((BaseUnityPlugin)UnityEngine.Object.FindObjectOfType(pluginType)).Config;
+				ConfigFile config = UnityEngine.Object.FindObjectsOfType<BaseUnityPlugin>().Single(plugin => plugin.GetType().Assembly == typeof(Item).Assembly).Config;
 				string costs = string.Join(",", RequiredItems.Requirements.Select(r => $"{r.itemName}:{r.amount}:{r.amountPerLevel}"));
 				stationConfig = config.Bind(Prefab.name, "Crafting Station", table, new ConfigDescription($"Crafting station where {Prefab.name} is available."));
 				levelConfig = config.Bind(Prefab.name, "Crafting Station Level", Crafting.Level, new ConfigDescription("Required level of the crafting station."));
