@@ -210,4 +210,18 @@ public static class GameHost
 		drop.m_itemData.m_stack = stack;
 		return drop;
 	}
+
+	/// <summary>A mount as a loaded world holds it: its saved ZDO says whether it is tamed and who owns it.</summary>
+	public static Humanoid SpawnMount(string creature, Player owner, Vector3 position, bool tamed = true)
+	{
+		var zdo = new ZDO();
+		zdo.Set("tamed", tamed);
+		if (owner != null)
+		{
+			zdo.Set("mountOwnerID", owner.GetPlayerID());
+			zdo.Set("mountOwnerName", owner.GetPlayerName());
+		}
+		ZNetView.m_initZDO = zdo;
+		return Object.Instantiate(ZNetScene.instance.GetPrefab(creature), position, Quaternion.identity).GetComponent<Humanoid>();
+	}
 }

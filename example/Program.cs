@@ -73,6 +73,41 @@ Console.WriteLine($"Hatched {warElephant.name} at {warElephant.transform.positio
 	+ $"owner {elephantZdo.GetString("mountOwnerName")} ({elephantZdo.GetLong("mountOwnerID")}), follows {warElephant.GetComponent<MonsterAI>().GetFollowTarget()?.name} "
 	+ $"({elephantZdo.GetString(ZDOVars.s_follow)}); egg gone {!droppedEgg.GetComponent<ZNetView>().IsValid()}, effect {GameObject.Find("vfx_spawn_mount_odinmouns(Clone)") != null}");
 
+Console.WriteLine("== Mount rules: Ragnar's elephant");
+Tameable elephantTaming = warElephant.GetComponent<Tameable>();
+Console.WriteLine($"Bjorn commands it: {elephantTaming.Interact(bjorn, false, false)} (\"{bjorn.m_lastMessage}\"); "
+	+ $"Ragnar commands it: {elephantTaming.Interact(ragnar, false, false)}, now follows {warElephant.GetComponent<MonsterAI>().GetFollowTarget()?.name ?? "nobody"}");
+Humanoid fireCreature = GameHost.SpawnMount("OM_CreatureFire", ragnar, new Vector3(20f, 0f, 10f));
+Console.WriteLine($"A world holding Ragnar's tamed fire creature loads: saddle shown {fireCreature.GetComponent<Tameable>().m_saddle.gameObject.activeSelf}");
+
+Console.WriteLine("== Riding");
+GameHost.PlayAs(bjorn);
+elephantTaming.m_saddle.Interact(bjorn, false, false);
+Console.WriteLine($"Bjorn mounts Ragnar's elephant: riding {bjorn.IsRiding()} (\"{bjorn.m_lastMessage}\")");
+GameHost.PlayAs(ragnar);
+elephantTaming.m_saddle.Interact(ragnar, false, false);
+Console.WriteLine($"Ragnar mounts it: riding {ragnar.IsRiding()}, heading {warElephant.transform.eulerAngles.y:0}");
+Host.HoldButton("Right", true);
+Host.Advance(1f);
+Console.WriteLine($"Right held 1 s: heading {warElephant.transform.eulerAngles.y:0}, move {warElephant.m_moveDir}, block {warElephant.m_blocking}");
+Host.HoldButton("Right", false);
+Host.PressKey(KeyCode.Q);
+Host.Advance(0.1f);
+Console.WriteLine($"Q: auto-run, move {warElephant.m_moveDir}, run {warElephant.m_run}");
+Host.PressButton("Forward");
+Host.Advance(0.1f);
+Console.WriteLine($"Forward ends it: move {warElephant.m_moveDir}");
+Host.PressKey(KeyCode.V);
+Host.Advance(0f);
+Console.WriteLine($"V: the elephant attacks with {warElephant.m_defaultItems.First(item => item.GetComponent<ItemDrop>().m_itemData == warElephant.m_rightItem).name}");
+ragnar.StopDoodadControl();
+fireCreature.GetComponent<Tameable>().m_saddle.Interact(ragnar, false, false);
+Host.PressKey(KeyCode.F);
+Host.Advance(0f);
+Console.WriteLine($"Ragnar rides the fire creature, F: \"{ragnar.m_lastMessage}\", flying {fireCreature.IsFlying()}");
+ragnar.StopDoodadControl();
+Console.WriteLine($"Dismounted: riding {ragnar.IsRiding()}");
+
 Console.WriteLine("== Quit: the plug-in's OnDestroy saves its config");
 UnityEngine.Object.Destroy(GameHost.Plugin.gameObject);
 Console.WriteLine(string.Join(" | ", File.ReadLines(GameHost.ConfigFile).Take(4).Where(line => line.Length > 0)));
