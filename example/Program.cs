@@ -108,6 +108,17 @@ Console.WriteLine($"Ragnar rides the fire creature, F: \"{ragnar.m_lastMessage}\
 ragnar.StopDoodadControl();
 Console.WriteLine($"Dismounted: riding {ragnar.IsRiding()}");
 
+Console.WriteLine("== Mount pack: Ragnar's elephant carries stone and coins, then dies");
+Container elephantPack = warElephant.GetComponentInChildren<Container>();
+elephantPack.GetInventory().AddItem(ObjectDB.instance.GetItemPrefab("Stone"), 20);
+elephantPack.GetInventory().AddItem(ObjectDB.instance.GetItemPrefab("Coins"), 100);
+Console.WriteLine($"Bjorn opens the pack: {elephantPack.Interact(bjorn, false, false)} (\"{bjorn.m_lastMessage}\"); Ragnar opens it: {elephantPack.Interact(ragnar, false, false)}");
+warElephant.OnDeath();
+Container lootPile = GameObject.Find("ElephantCrate(Clone)").GetComponent<Container>();
+Console.WriteLine($"Loot pile at {lootPile.transform.position}: {string.Join(", ", lootPile.GetInventory().GetAllItems().Select(item => $"{item.m_dropPrefab.name} {item.m_stack}"))}; "
+	+ $"pack left with {elephantPack.GetInventory().NrOfItems()} items");
+Console.WriteLine($"Bjorn opens the pile: {lootPile.Interact(bjorn, false, false)} (\"{bjorn.m_lastMessage}\"); Ragnar opens it: {lootPile.Interact(ragnar, false, false)}");
+
 Console.WriteLine("== Quit: the plug-in's OnDestroy saves its config");
 UnityEngine.Object.Destroy(GameHost.Plugin.gameObject);
 Console.WriteLine(string.Join(" | ", File.ReadLines(GameHost.ConfigFile).Take(4).Where(line => line.Length > 0)));

@@ -165,6 +165,12 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
+		public T GetComponentInChildren<T>()
+		{
+			T own = GetComponent<T>();
+			return own != null ? own : transform.m_children.Select(child => child.GetComponentInChildren<T>()).FirstOrDefault(found => found != null);
+		}
+
 		public T GetComponentInParent<T>()
 		{
 			for (Transform node = transform; node != null; node = node.parent)
