@@ -90,10 +90,6 @@ public static class GameHost
 			egg.m_notGrowingObject = Child(egg.gameObject, "NotGrowing");
 			egg.m_hatchEffect = new EffectList { m_effectPrefabs = new[] { new EffectList.EffectData { m_prefab = Asset("vfx_spawn_mount_odinmouns") } } };
 		}
-		GameObject collector = Asset("VitalEssenceCollector");
-		collector.AddComponent<ZNetView>();
-		collector.AddComponent<Piece>();
-
 		s_gamePrefabs.Add(Station("piece_workbench", "$piece_workbench"));
 		s_gamePrefabs.Add(Station("forge", "$piece_forge"));
 		GameObject player = new GameObject("Player");
@@ -108,6 +104,19 @@ public static class GameHost
 			s_gamePrefabs.Add(item);
 		}
 		s_gameItems[0].GetComponent<ItemDrop>().m_itemData.m_shared.m_buildPieces = new GameObject("_HammerPieceTable").AddComponent<PieceTable>();
+
+		GameObject collector = Asset("VitalEssenceCollector");
+		collector.AddComponent<ZNetView>();
+		collector.AddComponent<Piece>();
+		TrophyConverter converter = collector.AddComponent<TrophyConverter>();
+		converter.m_name = "$piece_VitalEssenceCollector";
+		converter.m_addTrophySwitches.Add(Child(collector, "AddTrophy").AddComponent<Switch>());
+		converter.m_outputPoint = Child(collector, "Output").transform;
+		converter.m_outputPoint.localPosition = new Vector3(0f, 1f, 1f);
+		converter.m_outputItem = Asset("OM_LifeEssence").GetComponent<ItemDrop>();
+		converter.m_allowedTrophies = s_gameItems.Where(item => item.name == "TrophyBoar" || item.name == "TrophyDeer").Select(item => item.GetComponent<ItemDrop>()).ToList();
+		converter.m_trophiesRequired = 3;
+		converter.m_conversionDurationSeconds = 10f;
 	}
 
 	/// <summary>The game wakes: its network and clock, the game, its prefab and item registries, the world's spawning.</summary>

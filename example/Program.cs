@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using HarmonyLib;
+using OdinMounts;
 using UnityEngine;
 
 // The start: the host's part, then one short scripted play through each job, a line a step.
@@ -63,9 +64,9 @@ Player ragnar = GameHost.SpawnPlayer(1001, "Ragnar", new Vector3(10f, 0f, 10f));
 Player bjorn = GameHost.SpawnPlayer(2002, "Bjorn", new Vector3(14f, 0f, 10f));
 GameHost.PlayAs(ragnar);
 ItemDrop droppedEgg = GameHost.DropCrafted(ragnar, "OM_Egg_ElephantWar01", 2);
-Console.WriteLine($"Hover: \"{droppedEgg.GetComponent<OdinMounts.OdinMounts_EggGrow>().GetHoverText()}\"");
+Console.WriteLine($"Hover: \"{droppedEgg.GetComponent<OdinMounts_EggGrow>().GetHoverText()}\"");
 Host.Advance(2.5f);
-Console.WriteLine($"Growing: {droppedEgg.GetComponent<OdinMounts.OdinMounts_EggGrow>().m_growingObject.activeSelf}, growStart {droppedEgg.GetComponent<ZNetView>().GetZDO().GetFloat("growStart"):0.00}");
+Console.WriteLine($"Growing: {droppedEgg.GetComponent<OdinMounts_EggGrow>().m_growingObject.activeSelf}, growStart {droppedEgg.GetComponent<ZNetView>().GetZDO().GetFloat("growStart"):0.00}");
 Host.Advance(5f);
 Humanoid warElephant = GameObject.Find("OM_ElephantWar01(Clone)").GetComponent<Humanoid>();
 ZDO elephantZdo = warElephant.GetComponent<ZNetView>().GetZDO();
@@ -118,6 +119,28 @@ Container lootPile = GameObject.Find("ElephantCrate(Clone)").GetComponent<Contai
 Console.WriteLine($"Loot pile at {lootPile.transform.position}: {string.Join(", ", lootPile.GetInventory().GetAllItems().Select(item => $"{item.m_dropPrefab.name} {item.m_stack}"))}; "
 	+ $"pack left with {elephantPack.GetInventory().NrOfItems()} items");
 Console.WriteLine($"Bjorn opens the pile: {lootPile.Interact(bjorn, false, false)} (\"{bjorn.m_lastMessage}\"); Ragnar opens it: {lootPile.Interact(ragnar, false, false)}");
+
+Console.WriteLine("== Trophy converter: Ragnar builds a Life Essence Collector and feeds it trophies");
+TrophyConverter converter = UnityEngine.Object.Instantiate(ZNetScene.instance.GetPrefab("VitalEssenceCollector"), new Vector3(0f, 0f, 20f), Quaternion.identity).GetComponent<TrophyConverter>();
+Switch addTrophy = converter.m_addTrophySwitches[0];
+Host.Advance(2f);
+ragnar.GetInventory().AddItem(ObjectDB.instance.GetItemPrefab("TrophyNeck"), 1);
+Console.WriteLine($"Hover: \"{addTrophy.GetHoverText().Replace("\n", " ")}\"; with only a Neck trophy: {addTrophy.Interact(ragnar, false, false)} (\"{ragnar.m_lastMessage}\")");
+ragnar.GetInventory().AddItem(ObjectDB.instance.GetItemPrefab("TrophyBoar"), 2);
+ragnar.GetInventory().AddItem(ObjectDB.instance.GetItemPrefab("TrophyDeer"), 2);
+for (int i = 0; i < 3; i++)
+{
+	addTrophy.Interact(ragnar, false, false);
+}
+Console.WriteLine($"Three trophies in: \"{addTrophy.GetHoverText().Replace("\n", " ")}\"; Ragnar keeps "
+	+ string.Join(", ", ragnar.GetInventory().GetAllItems().Select(item => $"{item.m_dropPrefab.name} {item.m_stack}")));
+Host.Advance(2f);
+Console.WriteLine($"The run starts: \"{addTrophy.GetHoverText().Replace("\n", " ")}\"");
+Host.Advance(12f);
+GameObject essence = GameObject.Find("OM_LifeEssence(Clone)");
+Console.WriteLine($"After its duration: {essence.name} at {essence.transform.position}; hover \"{addTrophy.GetHoverText().Replace("\n", " ")}\"");
+IHasHoverMenuExtended menu = converter;
+Console.WriteLine($"Hover menu: items {(menu.TryGetItems(ragnar, addTrophy, out System.Collections.Generic.List<string> trophies) ? string.Join(", ", trophies) : "none")}, item use {menu.CanUseItems(ragnar, addTrophy)}");
 
 Console.WriteLine("== Quit: the plug-in's OnDestroy saves its config");
 UnityEngine.Object.Destroy(GameHost.Plugin.gameObject);

@@ -73,7 +73,7 @@ public static class Host
 				{
 					s_scheduled.Remove(scheduled);
 				}
-				else if (scheduled.m_next <= s_time)
+				else if (scheduled.m_next <= s_time + 1E-06)
 				{
 					scheduled.m_next += scheduled.m_rate;
 					Call(scheduled.m_target, scheduled.m_method);
