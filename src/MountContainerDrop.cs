@@ -66,11 +66,10 @@ namespace OdinMounts
 			Container pileContainer = lootPile.GetComponent<Container>();
 			if (pileContainer != null)
 			{
+				// MoveAll takes out of the pack what the pile holds, so no item can be taken twice;
+				// what was not moved stays in the pack.
 				pileContainer.GetInventory().MoveAll(m_container.GetInventory());
 			}
-
-			// Cleared after the move so the items cannot be taken twice.
-			m_container.GetInventory().RemoveAll();
 		}
 	}
 }

@@ -58,7 +58,7 @@ namespace OdinMounts.Tests
 		}
 
 		[Fact]
-		public void AnEmptyPackOrAMountOwnedByAnotherMachineDropsNothing()
+		public void AnEmptyPackOrAMountOwnedByAnotherMachineDropsNothingAndAPileWithoutAContainerLosesNothing()
 		{
 			Player owner = Loaded.LocalPlayer();
 			int piles = Piles("HorseBags");
@@ -71,6 +71,12 @@ namespace OdinMounts.Tests
 
 			Assert.Equal(piles, Piles("HorseBags"));
 			Assert.Equal(1, pack.GetInventory().NrOfItems());
+
+			Humanoid noPile = GameHost.SpawnMount("OM_CreatureFire", owner, Vector3.zero);
+			Container kept = Pack(noPile, 5);
+			kept.m_destroyedLootPrefab = new GameObject("NoContainer");
+			noPile.OnDeath();
+			Assert.Equal(1, kept.GetInventory().NrOfItems());
 		}
 	}
 }
