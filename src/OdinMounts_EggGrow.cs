@@ -40,8 +40,20 @@ namespace OdinMounts
 
 		private void GrowUpdate()
 		{
+			if (!m_nview.IsValid())
+				return;
+
+			// The stored start time holds on every machine, as another owner may have started or
+			// stopped growth since this one woke.
+			bool growing = m_nview.GetZDO().GetFloat("growStart", 0f) > 0f;
+			if (growing != m_growing)
+			{
+				m_growing = growing;
+				UpdateVisuals();
+			}
+
 			// Only the network owner advances growth, so the hatch and its spawn happen once.
-			if (!m_nview.IsValid() || !m_nview.IsOwner())
+			if (!m_nview.IsOwner())
 				return;
 
 			bool canGrow = CanGrow();

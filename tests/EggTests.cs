@@ -50,9 +50,11 @@ namespace OdinMounts.Tests
 			Host.Advance(10f);
 			Assert.Equal(0f, zdo.GetFloat("growStart"));
 
+			float started = (float)ZNet.instance.GetTimeSeconds();
+			zdo.Set("growStart", started);
 			zdo.SetOwner(ZDOMan.GetSessionID());
 			Host.Advance(2.1f);
-			Assert.True(ZNet.instance.GetTimeSeconds() - zdo.GetFloat("growStart") < 2.1);
+			Assert.Equal(started, zdo.GetFloat("growStart"));
 		}
 	}
 }
