@@ -372,7 +372,7 @@ namespace OdinMounts
             EggMount.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
@@ -411,7 +411,7 @@ namespace OdinMounts
             EggMount2.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount2.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount2.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount2.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount2.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount2.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount2.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount2.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
@@ -446,7 +446,7 @@ namespace OdinMounts
             EggMount3.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount3.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount3.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount3.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount3.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount3.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount3.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount3.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
@@ -481,7 +481,7 @@ namespace OdinMounts
             EggMount4.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount4.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount4.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount4.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount4.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount4.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount4.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount4.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
@@ -518,7 +518,7 @@ namespace OdinMounts
             EggMount5.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount5.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount5.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount5.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount5.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount5.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount5.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount5.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
@@ -553,7 +553,7 @@ namespace OdinMounts
             EggMount6.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount6.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount6.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount6.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount6.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount6.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount6.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount6.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
@@ -588,7 +588,7 @@ namespace OdinMounts
             EggMount7.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount7.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount7.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount7.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount7.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount7.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount7.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount7.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
@@ -625,7 +625,7 @@ namespace OdinMounts
             EggMount8.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount8.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount8.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount8.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount8.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount8.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount8.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount8.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
@@ -660,7 +660,7 @@ namespace OdinMounts
             EggMount9.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount9.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount9.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount9.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount9.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount9.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount9.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount9.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
@@ -695,7 +695,7 @@ namespace OdinMounts
             EggMount10.Description.Danish("For at din mount skal indkaldes, skal du smide ægget på jorden og vente et par sekunder.");
             EggMount10.Description.English("For your mount to be summoned, throw the egg on the ground and wait a few seconds.");
             EggMount10.Description.French("Pour que votre monture soit invoquée, jetez l’œuf par terre et attendez quelques secondes.");
-            EggMount10.Description.German("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
+            EggMount10.Description.German("Damit dein Reittier beschworen wird, wirf das Ei auf den Boden und warte ein paar Sekunden.");
             EggMount10.Description.Icelandic("Til að kalla á fjallið þitt skaltu henda egginu á jörðina og bíða í nokkrar sekúndur.");
             EggMount10.Description.Italian("Affinché la tua cavalcatura venga evocata, getta l'uovo a terra e attendi qualche secondo.");
             EggMount10.Description.Norwegian("For at festet ditt skal bli tilkalt, kast egget på bakken og vent noen sekunder.");
