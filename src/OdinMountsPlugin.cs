@@ -1141,35 +1141,11 @@ namespace OdinMounts
         /// with no list (null) are skipped. The result is 0 when nothing matches or no sector is
         /// loaded. Every ZDO is visited, so the cost grows with world size.
         /// </summary>
-        private static int GetZDO(int prefabHash)
+        private static int CountPrefabZDOs(int prefabHash)
         {
-            int index = 0;
+            int count = 0;
             // This assumes ZDOMan.instance already exists. Calling it before the world's ZDO
             // manager is created throws a NullReferenceException.
-            foreach (List<ZDO> zdoList in ZDOMan.instance.m_objectsBySector)
-            {
-                if (zdoList == null)
-                    continue;
-                for (int index1 = 0; index1 < zdoList.Count; ++index1)
-                {
-                    ZDO zdo = zdoList[index1];
-                    if (zdo.GetPrefab() == prefabHash)
-                    {
-                        ++index;
-                    }
-                }
-            }
-
-            return index;
-        }
-
-        /// <summary>
-        /// This counts matching ZDOs the same way as GetZDO. Example: three sectors holding 2, 0
-        /// and 1 ZDOs with the hash give 3.
-        /// </summary>
-        private static int GetPrefabCount(int prefabHash)
-        {
-            int num = 0;
             foreach (List<ZDO> zdoList in ZDOMan.instance.m_objectsBySector)
             {
                 if (zdoList == null)
@@ -1179,12 +1155,36 @@ namespace OdinMounts
                     ZDO zdo = zdoList[index];
                     if (zdo.GetPrefab() == prefabHash)
                     {
-                        ++num;
+                        ++count;
                     }
                 }
             }
 
-            return num;
+            return count;
+        }
+
+        /// <summary>
+        /// This counts matching ZDOs the same way as CountPrefabZDOs. Example: three sectors holding
+        /// 2, 0 and 1 ZDOs with the hash give 3.
+        /// </summary>
+        private static int GetPrefabCount(int prefabHash)
+        {
+            int count = 0;
+            foreach (List<ZDO> zdoList in ZDOMan.instance.m_objectsBySector)
+            {
+                if (zdoList == null)
+                    continue;
+                for (int index = 0; index < zdoList.Count; ++index)
+                {
+                    ZDO zdo = zdoList[index];
+                    if (zdo.GetPrefab() == prefabHash)
+                    {
+                        ++count;
+                    }
+                }
+            }
+
+            return count;
         }
     }
 }
