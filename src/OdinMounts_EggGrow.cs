@@ -56,9 +56,7 @@ namespace OdinMounts
 			if (!m_nview.IsOwner())
 				return;
 
-			bool canGrow = CanGrow();
-
-			if (canGrow)
+			if (CanGrow())
 			{
 				if (!m_growing)
 				{

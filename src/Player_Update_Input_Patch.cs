@@ -15,7 +15,7 @@ namespace OdinMounts
 			// Keys are read only for the local player while riding and free of menus.
 			if (mount == null || __instance != Player.m_localPlayer || Menu.IsVisible() || !__instance.TakeInput())
 				return;
-			if (!(__instance.GetDoodadController() is Sadle sadle))
+			if (!(__instance.GetDoodadController() is Sadle))
 				return;
 
 			if (Input.GetKeyDown(KeyCode.Q))
