@@ -5,7 +5,7 @@ using HarmonyLib;
 using OdinMounts;
 using UnityEngine;
 
-// The start: the host's part, then one short scripted play through each job, a line a step.
+// The start: the host's part, then one short scripted play through each feature, a line a step.
 Console.WriteLine("== Load: BepInEx loads the plug-in");
 GameHost.LoadPlugin();
 Console.WriteLine($"Force Server Config bound: {GameHost.Plugin.Config.Bind("General", "Force Server Config", false).Value}");
